@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Threading.Tasks;
 using Volo.Abp.Domain.Entities;
-using Volo.Abp.Domain.Services;
 using Volo.Abp.MultiTenancy;
 using Zalvotia.Ics.Electric;
 using Volo.Abp.Domain.Entities.Auditing;
