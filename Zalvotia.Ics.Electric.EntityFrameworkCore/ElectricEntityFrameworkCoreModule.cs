@@ -6,6 +6,7 @@ using Volo.Abp;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Domain.Repositories.EntityFrameworkCore;
 using Volo.Abp.Modularity;
+using Zalvotia.Ics.Electric.Alerts;
 using Zalvotia.Ics.Electric.Clients;
 using Zalvotia.Ics.Electric.Electrics;
 using Zalvotia.Ics.Electric.Faces;
@@ -31,6 +32,10 @@ public class ElectricEntityFrameworkCoreModule : AbpModule
         context.Services.AddTransient<IRepository<ElectricFaceEmployee, Guid>, EfCoreRepository<ElectricDbContext, ElectricFaceEmployee, Guid>>();
         context.Services.AddTransient<IElectricClientRepository, ElectricClientRepository>();
         context.Services.AddTransient<IRepository<ElectricClient, Guid>>(serviceProvider => serviceProvider.GetRequiredService<IElectricClientRepository>());
+        context.Services.AddTransient<IElectricAlertSettingRepository, ElectricAlertSettingRepository>();
+        context.Services.AddTransient<IRepository<ElectricAlertSetting, Guid>>(serviceProvider => serviceProvider.GetRequiredService<IElectricAlertSettingRepository>());
+        context.Services.AddTransient<IElectricAlertRecordRepository, ElectricAlertRecordRepository>();
+        context.Services.AddTransient<IRepository<ElectricAlertRecord, Guid>>(serviceProvider => serviceProvider.GetRequiredService<IElectricAlertRecordRepository>());
     }
 
     public override void OnApplicationInitialization(ApplicationInitializationContext context)
