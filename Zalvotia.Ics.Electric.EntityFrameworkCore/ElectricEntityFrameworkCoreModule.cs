@@ -36,6 +36,10 @@ public class ElectricEntityFrameworkCoreModule : AbpModule
         context.Services.AddTransient<IRepository<ElectricAlertSetting, Guid>>(serviceProvider => serviceProvider.GetRequiredService<IElectricAlertSettingRepository>());
         context.Services.AddTransient<IElectricAlertRecordRepository, ElectricAlertRecordRepository>();
         context.Services.AddTransient<IRepository<ElectricAlertRecord, Guid>>(serviceProvider => serviceProvider.GetRequiredService<IElectricAlertRecordRepository>());
+        context.Services.AddTransient<IElectricCurrentDataRepository, ElectricCurrentDataRepository>();
+        context.Services.AddTransient<IRepository<ElectricCurrentData, string>>(serviceProvider => serviceProvider.GetRequiredService<IElectricCurrentDataRepository>());
+        context.Services.AddTransient<IElectricFaceRecordRepository, ElectricFaceRecordRepository>();
+        context.Services.AddTransient<IRepository<ElectricFaceRecord, Guid>>(serviceProvider => serviceProvider.GetRequiredService<IElectricFaceRecordRepository>());
     }
 
     public override void OnApplicationInitialization(ApplicationInitializationContext context)

@@ -37,6 +37,14 @@ public abstract class ElectricTestBase : IDisposable
         return _scope.ServiceProvider.GetRequiredService<T>();
     }
 
+    /// <summary>
+    /// A new scope, with a DbContext of its own, to read what was saved.
+    /// </summary>
+    protected IServiceScope CreateScope()
+    {
+        return _application.ServiceProvider.CreateScope();
+    }
+
     public void Dispose()
     {
         _scope.Dispose();
