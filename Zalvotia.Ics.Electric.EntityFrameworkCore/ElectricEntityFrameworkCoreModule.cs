@@ -10,6 +10,7 @@ using Zalvotia.Ics.Electric.Alerts;
 using Zalvotia.Ics.Electric.Clients;
 using Zalvotia.Ics.Electric.Electrics;
 using Zalvotia.Ics.Electric.Faces;
+using Zalvotia.Ics.Electric.Records;
 
 namespace Zalvotia.Ics.Electric.EntityFrameworkCore;
 
@@ -40,6 +41,7 @@ public class ElectricEntityFrameworkCoreModule : AbpModule
         context.Services.AddTransient<IRepository<ElectricCurrentData, string>>(serviceProvider => serviceProvider.GetRequiredService<IElectricCurrentDataRepository>());
         context.Services.AddTransient<IElectricFaceRecordRepository, ElectricFaceRecordRepository>();
         context.Services.AddTransient<IRepository<ElectricFaceRecord, Guid>>(serviceProvider => serviceProvider.GetRequiredService<IElectricFaceRecordRepository>());
+        context.Services.AddTransient<IElectricClientRecordRepository, ElectricClientRecordRepository>();
     }
 
     public override void OnApplicationInitialization(ApplicationInitializationContext context)
