@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.Domain.Entities;
 using Xunit;
 using Zalvotia.Ics.Electric.Alerts;
@@ -82,7 +83,8 @@ public class ElectricAlertRepositoryTests : ElectricTestBase
         var closerId = Guid.NewGuid();
         var opened = await UpdateAsync(clientId, ElectricAlertType.Current, 25, 10, 20, 30);
 
-        var closed = await _recordRepository.CloseAsync(opened.Id, true, closerId, "Wang", new DateTime(2026, 1, 2), "Fixed");
+        using var scope = CreateScope();
+        var closed = await scope.ServiceProvider.GetRequiredService<IElectricAlertRecordRepository>().CloseAsync(opened.Id, true, closerId, "Wang", new DateTime(2026, 1, 2), "Fixed");
         Assert.Equal((true, closerId, "Wang", "Fixed"), (closed.IsClosed, closed.CloserId, closed.CloserName, closed.CloseContent));
 
         var next = await UpdateAsync(clientId, ElectricAlertType.Current, 15, 10, 20, 30);
