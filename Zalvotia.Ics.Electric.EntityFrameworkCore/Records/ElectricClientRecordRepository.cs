@@ -92,6 +92,9 @@ public class ElectricClientRecordRepository : IElectricClientRecordRepository
             .WhereIf(endTime.HasValue, x => x.ClientTime <= endTime);
     }
 
+    /// <summary>
+    /// 表名只由前缀和电箱Id组成，可直接写入 SQL；值都用参数传入
+    /// </summary>
     private static string GetTableName(Guid clientId)
     {
         return $"{ElectricDbProperties.DbTablePrefix}{nameof(ElectricClientRecord)}{clientId:N}";
