@@ -108,9 +108,9 @@ public class ElectricAlertRecordRepository : EfCoreRepository<ElectricDbContext,
             .ToListAsync();
     }
 
-    public Task<ElectricAlertRecord> GetCacheAsync(Guid id, ElectricAlertType alertType)
+    public Task<ElectricAlertRecord> GetCacheAsync(Guid clientId, ElectricAlertType alertType)
     {
-        return Task.FromResult(_cache.Get<ElectricAlertRecord>(GetCacheKey(id, alertType))!);
+        return Task.FromResult(_cache.Get<ElectricAlertRecord>(GetCacheKey(clientId, alertType))!);
     }
 
     public Task SetCacheAsync(Guid clientId, ElectricAlertType alertType, ElectricAlertRecord entity)

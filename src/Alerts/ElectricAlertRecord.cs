@@ -215,9 +215,8 @@ public interface IElectricAlertRecordRepository : IRepository<ElectricAlertRecor
     Task<List<Dtos.ElectricAlertLevelReport>> GetAlertLevelReportListAsync(DateTime beginTime, DateTime endTime);
 
     /// <summary>
-    /// The parameter is named id, while SetCacheAsync uses clientId. Both calls must use the same
-    /// value as the cabinet key, or lookups will miss.
+    /// Both cache calls are keyed by the cabinet id and the alarm type.
     /// </summary>
-    Task<ElectricAlertRecord> GetCacheAsync(Guid id, ElectricAlertType alertType);
+    Task<ElectricAlertRecord> GetCacheAsync(Guid clientId, ElectricAlertType alertType);
     Task SetCacheAsync(Guid clientId, ElectricAlertType alertType, ElectricAlertRecord entity);
 }
